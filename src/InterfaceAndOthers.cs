@@ -36,7 +36,7 @@ namespace CloudWatcherDataDisplay
 
         public static void OpenLoadingScreen(Window owner, SolidColorBrush backcolour, SolidColorBrush textmenucolour)
         {
-            LS = new CustomDialog(owner, backcolour, textmenucolour, "Working...", "Please wait", buttontext: "Close", showbutton: false);
+            LS = new CustomDialog(owner, backcolour, textmenucolour, "Working...", "Please wait", buttontext: "Close", IsCloseButtonVisible: false);
             // Show rather than ShowDialog, so the caller keeps running and fetches data while the
             // screen is up.
             LS.Show();

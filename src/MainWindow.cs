@@ -56,6 +56,9 @@ namespace CloudWatcherDataDisplay
 
             //Window position management
             LocationChanged += MainWindow_LocationChanged;
+
+            //Mini-tour on the first run, once the window has been shown
+            ContentRendered += MainWindow_ContentRendered;
             
             InitializeComponent();
         }
@@ -94,6 +97,9 @@ namespace CloudWatcherDataDisplay
         {
             try
             {
+                // The getters close the loading screen once they have fetched, and so does
+                // ExceptionHandling when anything fails.
+                InterfaceAndOthers.OpenLoadingScreen(this, mvm.VMG.BackColour, mvm.VMG.TextMenuColour);
                 TheTimer.Start(GetGetterFromSavedSetting());
                 // Start already loaded the first reading. This immediate fetch also sets
                 // lastUpdated, which the age text is counted from.
@@ -146,6 +152,44 @@ namespace CloudWatcherDataDisplay
             }
         }
 
+        /* Mini-tour */
+
+        private static readonly string[] TourTexts =
+        {
+            "These are the latest readings. A value turns orange when it is unsafe.",
+            "This button opens the settings: the data source and the font size.",
+            "This one switches between the dark and the light theme.",
+            "This one docks the window at the top right of the screen, above the others. Click it again to put it back.",
+        };
+
+        /// <summary>
+        /// Where each step points, on the screen: the readings, then the settings, theme and dock
+        /// buttons.
+        /// </summary>
+        private Point TourPoint(int step)
+        {
+            FrameworkElement[] targets = { MainGrid, ConfigButton, ThemeButton, DockButton };
+            return targets[step].PointToScreen(new Point(0, 0));
+        }
+
+        private void MainWindow_ContentRendered(object sender, EventArgs e)
+        {
+            if (!Properties.Settings.Default.IsFirstRun) return;
+
+            Properties.Settings.Default.IsFirstRun = false;
+            Properties.Settings.Default.Save();
+
+            TutorialStep tour = new TutorialStep(this, mvm.VMG.BackColour, mvm.VMG.TextMenuColour, TourTexts[0], TourPoint(0));
+            tour.NotifyParent += Tour_NotifyParent;
+            tour.Show();
+        }
+
+        private void Tour_NotifyParent(object sender, EventArgs e, int stepnumber)
+        {
+            // Step 4 has already closed the window.
+            if (stepnumber < 4) ((TutorialStep)sender).Update(TourTexts[stepnumber], TourPoint(stepnumber));
+        }
+
         /* BUTTONS CLICK EVENTS AND WINDOW PROPERTIES */
 
         public void ChangeTheme(object sender, RoutedEventArgs e)
@@ -163,6 +207,7 @@ namespace CloudWatcherDataDisplay
                 // Any failure inside UpdateGetter arrives as "No data first time", so
                 // ExceptionHandling shows a dialog and restarts the process. An unparsable method
                 // setting takes the other path and reopens the configuration dialog.
+                InterfaceAndOthers.OpenLoadingScreen(this, mvm.VMG.BackColour, mvm.VMG.TextMenuColour);
                 TheTimer.UpdateGetter(GetGetterFromSavedSetting());
                 if(TheTimer.CurrentReading!=null)
                 {

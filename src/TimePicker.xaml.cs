@@ -64,13 +64,13 @@ namespace CloudWatcherDataDisplay
                 else
                 {
                     MessageBox.Show("Please enter a positive value for minutes.");
-                    Minutes.Text = Time.Minutes.ToString();
+                    Minutes.Text = ((int)Time.TotalMinutes).ToString();
                 }
             }
             else
             {
                 // Not a number - ignore.
-                Minutes.Text = Time.Minutes.ToString();
+                Minutes.Text = ((int)Time.TotalMinutes).ToString();
             }
         }
     }
