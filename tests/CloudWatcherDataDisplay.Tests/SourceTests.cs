@@ -64,7 +64,8 @@ namespace CloudWatcherDataDisplay.Tests
 
             Settings.Default.TypeOfHttp = typeofhttp;
             string read = new HTTPGetter().ReadDataFileWithTimeout(padding + "http://127.0.0.1:" + port + padding);
-            string path = asked.Result;
+            // Nothing asked within the getter's own 10 seconds: no path.
+            string path = asked.Wait(TimeSpan.FromSeconds(10)) ? asked.Result : null;
             listener.Stop();
             return (read, path);
         }
