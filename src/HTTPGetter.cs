@@ -32,8 +32,8 @@ namespace CloudWatcherDataDisplay
                 {
                     file = file.Trim(); //removes any and all whitespace on either end of the File string
 
-                    WebResponse response = WebRequest.CreateHttp(file + "/cgi-bin/cgiLastDataJSON").GetResponse();
-                    var sr = new System.IO.StreamReader(response.GetResponseStream());
+                    using WebResponse response = WebRequest.CreateHttp(file + "/cgi-bin/cgiLastDataJSON").GetResponse();
+                    using var sr = new System.IO.StreamReader(response.GetResponseStream());
 
                     string whatIGot = sr.ReadToEnd();
 
@@ -49,8 +49,8 @@ namespace CloudWatcherDataDisplay
                 }
                 else
                 {
-                    WebResponse response = WebRequest.CreateHttp(file + "/slp/senreader/getjson").GetResponse();
-                    var sr = new System.IO.StreamReader(response.GetResponseStream());
+                    using WebResponse response = WebRequest.CreateHttp(file + "/slp/senreader/getjson").GetResponse();
+                    using var sr = new System.IO.StreamReader(response.GetResponseStream());
                     string whatIGot = sr.ReadToEnd();
                     sr.Close();
                     response.Close();

@@ -56,6 +56,7 @@ namespace CloudWatcherDataDisplay
             this.DataContext = this;
 			// Keeps MyFontSize in step if the shared font size changes while the dialog is open.
 			FontSizeSettings.Instance.PropertyChanged += FontSizeSettings_PropertyChanged;
+			Closed += (s, e) => FontSizeSettings.Instance.PropertyChanged -= FontSizeSettings_PropertyChanged;
 			BackColour = backcolour;
             TextMenuColour = textmenucolour;
             MyFontSize = Properties.Settings.Default.SavedFontSize;

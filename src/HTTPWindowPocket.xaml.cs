@@ -47,6 +47,7 @@ namespace CloudWatcherDataDisplay
             DataContext = this;
             // Updates MyFontSize when the shared font size changes after the dialog has opened.
             FontSizeSettings.Instance.PropertyChanged += FontSizeSettings_PropertyChanged;
+            Closed += (s, e) => FontSizeSettings.Instance.PropertyChanged -= FontSizeSettings_PropertyChanged;
             BackColour = backcolour;
 			TextMenuColour = textmenucolour;
 			MyFontSize = Properties.Settings.Default.SavedFontSize;

@@ -66,10 +66,11 @@ namespace CloudWatcherDataDisplay
         private void Window_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {
             // Saves the centre, not the corner. Example: Left 100 and Width 400 give a centre X of
-            // 300.
-            double xvalue = Left + Width/2;
-            double yvalue = Top + Height/2;
-            double heightvalue = Height;
+            // 300. A minimized window's Left and Top are placeholders, so its normal bounds are used.
+            Rect bounds = WindowState == WindowState.Minimized ? RestoreBounds : new Rect(Left, Top, Width, Height);
+            double xvalue = bounds.Left + bounds.Width/2;
+            double yvalue = bounds.Top + bounds.Height/2;
+            double heightvalue = bounds.Height;
 
             Properties.Settings.Default.MainWindowCentreX = xvalue;
             Properties.Settings.Default.MainWindowCentreY = yvalue;
@@ -243,11 +244,13 @@ namespace CloudWatcherDataDisplay
                     previousleft = Left;
                     previoustop = Top;
 
-                    //docks the window at the top right corner of the working area of that screen
-                    Left = currentScreen.WorkingArea.Right - Width;
+                    //docks the window at the top right corner of the working area of that screen,
+                    //turned from the screen's pixels into the window's device-independent units
+                    Point topright = PresentationSource.FromVisual(this).CompositionTarget.TransformFromDevice.Transform(new Point(currentScreen.WorkingArea.Right, currentScreen.WorkingArea.Top));
+                    Left = topright.X - Width;
                     // WorkingArea excludes the taskbar, so the docked window sits beside it rather
                     // than under it.
-                    Top = currentScreen.WorkingArea.Top;
+                    Top = topright.Y;
                     // Topmost must be set after moving the window, because each change of Left or
                     // Top raises LocationChanged, which clears Topmost.
                     Topmost = true;

@@ -99,7 +99,7 @@ namespace CloudWatcherDataDisplay
                 if(jsonobj.DewPoint!=null) DewPoint = new IndividualReading("DewPoint",jsonobj.DewPoint,abortimestamp,"NotApplicable");
                 else Console.WriteLine("invalid dew point reading");
                 
-                if(jsonobj.RawIR!=null) RawIR = new IndividualReading("Rain",jsonobj.RawIR,abortimestamp,"NotApplicable");
+                if(jsonobj.RawIR!=null) RawIR = new IndividualReading("RawIR",jsonobj.RawIR,abortimestamp,"NotApplicable");
                 else Console.WriteLine("invalid raw IR reading");
                 
                 if(jsonobj.AbsPressure!=null) AbsPressure = new IndividualReading("AbsPressure",jsonobj.AbsPressure,abortimestamp,jsonobj.PressureSafe);
@@ -147,7 +147,7 @@ namespace CloudWatcherDataDisplay
                 LightMPSAS = new IndividualReading("LightMPSAS",jsonobj.LightMPSAS,abortimestamp,jsonobj.LightSafe);
                 Humidity = new IndividualReading("Humidity",jsonobj.Humidity,abortimestamp,jsonobj.HumiditySafe);
                 DewPoint = new IndividualReading("DewPoint",jsonobj.DewPoint,abortimestamp,"NotApplicable");
-                RawIR = new IndividualReading("Rain",jsonobj.RawIR,abortimestamp,"NotApplicable");
+                RawIR = new IndividualReading("RawIR",jsonobj.RawIR,abortimestamp,"NotApplicable");
                 AbsPressure = new IndividualReading("AbsPressure",jsonobj.AbsPressure,abortimestamp,jsonobj.PressureSafe);
                 RelPressure = new IndividualReading("RelPressure",jsonobj.RelPressure,abortimestamp,jsonobj.PressureSafe);
                 if(jsonobj.Switch!=null) Switch = (SwitchStatus)jsonobj.Switch;

@@ -31,6 +31,7 @@ namespace CloudWatcherDataDisplay
             try
             {
                 CurrentReading = mygetter.GetData(true);
+                lastUpdated = DateTime.Now;
             }
             catch (Exception e)
             {

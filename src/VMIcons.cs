@@ -204,7 +204,7 @@ namespace CloudWatcherDataDisplay
             set
             {
                 _alarmiconwidth = value;
-                OnPropertyChanged("IconWidth");
+                OnPropertyChanged("AIconWidth");
             }
         }
 

@@ -17,7 +17,7 @@ namespace CloudWatcherDataDisplay.Tests
         public void FirstTimeChecksEachReadingAndTheUpdateBuildsThemAll()
         {
             TheTimer.DataAntiquity = "Data is 7\nseconds old";
-            LastReadings sparse = new LastReadings { Clouds = -12, Wind = -1 };
+            LastReadings sparse = new LastReadings { Clouds = -12, Wind = -1, RawIR = -20.5 };
 
             Reading first = new Reading(sparse, true);
             Reading update = new Reading(sparse, false);
@@ -29,6 +29,8 @@ namespace CloudWatcherDataDisplay.Tests
             Assert.Null(first.GPS);
             Assert.Equal("-1", update.Wind.ToString());
             Assert.Equal("-", update.Humidity.ToString());
+            Assert.Equal("RawIR", first.RawIR.Name);
+            Assert.Equal("RawIR", update.RawIR.Name);
         }
 
         [Fact]
