@@ -77,33 +77,33 @@ namespace CloudWatcherDataDisplay
 
         public Reading GetData(bool isfirsttime)
         {
-            string aspirin;
+            string json;
 
             try
             {
-                aspirin = ReadDataFileWithTimeout(FileURL);
+                json = ReadDataFileWithTimeout(FileURL);
             }
             catch
             {
-                aspirin = "Exception caught";
+                json = "Exception caught";
             }
 
             // Both the sentinel and a timeout end up here. The loading screen is closed before
             // throwing so it does not stay open.
-            if (aspirin == "Exception caught")
+            if (json == "Exception caught")
             {
                 InterfaceAndOthers.CloseLoadingScreen();
                 throw new Exception("No data in first reading");
             }
 
-            Reading tylenol = JSONInterpreter.GetJSONReading(aspirin, isfirsttime);
+            Reading reading = JSONInterpreter.GetJSONReading(json, isfirsttime);
 
             // The age text is reset to zero because the data was just fetched live.
-            tylenol.DataGMTTime = "Data is 0\nseconds old";
+            reading.DataGMTTime = "Data is 0\nseconds old";
 
             InterfaceAndOthers.CloseLoadingScreen();
 
-            return tylenol;
+            return reading;
         }
 
         /// <summary>

@@ -10,11 +10,11 @@ namespace CloudWatcherDataDisplay
     {
         private static bool WarnedAlready = false;
 
-        public static Reading GetJSONReading(string pepe, bool isfirsttime)
+        public static Reading GetJSONReading(string json, bool isfirsttime)
         {
             try
             {
-                dynamic stuff = JsonConvert.DeserializeObject(pepe);
+                dynamic stuff = JsonConvert.DeserializeObject(json);
                 LastReadings lastReadings;
                 // Two shapes are accepted: readings wrapped in a LastReadings object, or flat at
                 // the top level. The wrapped part is re-serialized so the same JsonProperty
@@ -25,7 +25,7 @@ namespace CloudWatcherDataDisplay
                 }
                 else
                 {
-                    lastReadings = JsonConvert.DeserializeObject<LastReadings>(pepe);
+                    lastReadings = JsonConvert.DeserializeObject<LastReadings>(json);
                 }
 
                 return new Reading(lastReadings, isfirsttime); //adds it to the class as data

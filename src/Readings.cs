@@ -25,20 +25,20 @@ namespace CloudWatcherDataDisplay
         public Reading(LastReadings jsonobj, bool isfirsttime)
         {
             IsFirstTime = isfirsttime;
-            string abortimestamp;
+            string rawtimestamp;
 
             if(jsonobj.DataGMTTime!=null)
             {
                 try
                 {
                     // Splits the timestamp over lines for display, so "A B" becomes "A\nB".
-                    // abortimestamp keeps the unsplit text for each IndividualReading.
+                    // rawtimestamp keeps the unsplit text for each IndividualReading.
                     DataGMTTime = jsonobj.DataGMTTime.Replace(" ","\n");
-                    abortimestamp = jsonobj.DataGMTTime;
+                    rawtimestamp = jsonobj.DataGMTTime;
                 }
                 catch
                 {
-                    abortimestamp = "no timestamp available!";
+                    rawtimestamp = "no timestamp available!";
                     DataGMTTime = "Last\nreadings";
                 }
             }
@@ -49,12 +49,12 @@ namespace CloudWatcherDataDisplay
                     // Without a source timestamp, the age text from TheTimer is shown instead. It
                     // stays null until the first one-second tick.
                     DataGMTTime = TheTimer.DataAntiquity;
-                    abortimestamp = "no timestamp available";
+                    rawtimestamp = "no timestamp available";
                 }
                 catch
                 {
                     Console.WriteLine("invalid date/time format");
-                    abortimestamp = "";
+                    rawtimestamp = "";
                     DataGMTTime = "Last\nreadings";
                 }
             }
@@ -65,21 +65,21 @@ namespace CloudWatcherDataDisplay
                 if(jsonobj.CWInfo!=null) CWInfo = jsonobj.CWInfo;                         //For the App header, can be both colours (AmbWeather dark green when available)
                 else Console.WriteLine("invalid CW info format");
                 
-                if(jsonobj.Clouds!=null) Clouds = new IndividualReading("Clouds",jsonobj.Clouds,abortimestamp,jsonobj.CloudsSafe);
+                if(jsonobj.Clouds!=null) Clouds = new IndividualReading("Clouds",jsonobj.Clouds,rawtimestamp,jsonobj.CloudsSafe);
                 else Console.WriteLine("invalid clouds reading");
                 
-                if(jsonobj.Temperature!=null) Temperature = new IndividualReading("Temperature",jsonobj.Temperature,abortimestamp,"NotApplicable");
+                if(jsonobj.Temperature!=null) Temperature = new IndividualReading("Temperature",jsonobj.Temperature,rawtimestamp,"NotApplicable");
                 else Console.WriteLine("invalid temperature reading");
                 
                 // A wind value of -1 is treated like a missing one here.
-                if(jsonobj.Wind != null && jsonobj.Wind!=-1) Wind = new IndividualReading("Wind",jsonobj.Wind,abortimestamp,jsonobj.WindSafe);
+                if(jsonobj.Wind != null && jsonobj.Wind!=-1) Wind = new IndividualReading("Wind",jsonobj.Wind,rawtimestamp,jsonobj.WindSafe);
                 else Console.WriteLine("invalid wind reading");
                 
                 // Gust has no null check. An exception while building it is only logged, leaving
                 // Gust null.
                 try
                 {
-                    Gust = new IndividualReading("Gust",jsonobj.Gust,abortimestamp,"NotApplicable");  
+                    Gust = new IndividualReading("Gust",jsonobj.Gust,rawtimestamp,"NotApplicable");  
                 }
                 catch
                 {
@@ -87,25 +87,25 @@ namespace CloudWatcherDataDisplay
                 }
                                          //Not applicable gust safe status, ignore all, just like pressure
                 
-                if(jsonobj.Rain!=null) Rain = new IndividualReading("Rain",jsonobj.Rain,abortimestamp,jsonobj.RainSafe);
+                if(jsonobj.Rain!=null) Rain = new IndividualReading("Rain",jsonobj.Rain,rawtimestamp,jsonobj.RainSafe);
                 else Console.WriteLine("invalid rain reading");
                 
-                if(jsonobj.LightMPSAS!=null) LightMPSAS = new IndividualReading("LightMPSAS",jsonobj.LightMPSAS,abortimestamp,jsonobj.LightSafe);
+                if(jsonobj.LightMPSAS!=null) LightMPSAS = new IndividualReading("LightMPSAS",jsonobj.LightMPSAS,rawtimestamp,jsonobj.LightSafe);
                 else Console.WriteLine("invalid light reading");
                 
-                if(jsonobj.Humidity!=null) Humidity = new IndividualReading("Humidity",jsonobj.Humidity,abortimestamp,jsonobj.HumiditySafe);
+                if(jsonobj.Humidity!=null) Humidity = new IndividualReading("Humidity",jsonobj.Humidity,rawtimestamp,jsonobj.HumiditySafe);
                 else Console.WriteLine("invalid humidity reading");
                 
-                if(jsonobj.DewPoint!=null) DewPoint = new IndividualReading("DewPoint",jsonobj.DewPoint,abortimestamp,"NotApplicable");
+                if(jsonobj.DewPoint!=null) DewPoint = new IndividualReading("DewPoint",jsonobj.DewPoint,rawtimestamp,"NotApplicable");
                 else Console.WriteLine("invalid dew point reading");
                 
-                if(jsonobj.RawIR!=null) RawIR = new IndividualReading("RawIR",jsonobj.RawIR,abortimestamp,"NotApplicable");
+                if(jsonobj.RawIR!=null) RawIR = new IndividualReading("RawIR",jsonobj.RawIR,rawtimestamp,"NotApplicable");
                 else Console.WriteLine("invalid raw IR reading");
                 
-                if(jsonobj.AbsPressure!=null) AbsPressure = new IndividualReading("AbsPressure",jsonobj.AbsPressure,abortimestamp,jsonobj.PressureSafe);
+                if(jsonobj.AbsPressure!=null) AbsPressure = new IndividualReading("AbsPressure",jsonobj.AbsPressure,rawtimestamp,jsonobj.PressureSafe);
                 else Console.WriteLine("invalid absolute pressure reading");
                 
-                if(jsonobj.RelPressure!=null) RelPressure = new IndividualReading("RelPressure",jsonobj.RelPressure,abortimestamp,jsonobj.PressureSafe);
+                if(jsonobj.RelPressure!=null) RelPressure = new IndividualReading("RelPressure",jsonobj.RelPressure,rawtimestamp,jsonobj.PressureSafe);
                 else Console.WriteLine("invalid relative pressure reading");
 
                 // Casting a null value to the enum would throw, hence the check.
@@ -115,7 +115,7 @@ namespace CloudWatcherDataDisplay
                 if(jsonobj.Safe!=null) Safe = (SafetyStatus)jsonobj.Safe;
                 else Console.WriteLine("invalid safety status format");
                 
-                if(jsonobj.Battery!=null) Battery = new IndividualReading("Battery",jsonobj.Battery,abortimestamp,"NotApplicable");
+                if(jsonobj.Battery!=null) Battery = new IndividualReading("Battery",jsonobj.Battery,rawtimestamp,"NotApplicable");
                 else Console.WriteLine("Invalid battery level");
                 
                 if(jsonobj.Latitude!=null)
@@ -139,22 +139,22 @@ namespace CloudWatcherDataDisplay
             else
             {
                 //Do a lighter and more fluid transition between updates
-                Clouds = new IndividualReading("Clouds",jsonobj.Clouds,abortimestamp,jsonobj.CloudsSafe);
-                Temperature = new IndividualReading("Temperature",jsonobj.Temperature,abortimestamp,"NotApplicable");
-                Wind = new IndividualReading("Wind",jsonobj.Wind,abortimestamp,jsonobj.WindSafe);
-                Gust = new IndividualReading("Gust",jsonobj.Gust,abortimestamp,"NotApplicable");
-                Rain = new IndividualReading("Rain",jsonobj.Rain,abortimestamp,jsonobj.RainSafe);
-                LightMPSAS = new IndividualReading("LightMPSAS",jsonobj.LightMPSAS,abortimestamp,jsonobj.LightSafe);
-                Humidity = new IndividualReading("Humidity",jsonobj.Humidity,abortimestamp,jsonobj.HumiditySafe);
-                DewPoint = new IndividualReading("DewPoint",jsonobj.DewPoint,abortimestamp,"NotApplicable");
-                RawIR = new IndividualReading("RawIR",jsonobj.RawIR,abortimestamp,"NotApplicable");
-                AbsPressure = new IndividualReading("AbsPressure",jsonobj.AbsPressure,abortimestamp,jsonobj.PressureSafe);
-                RelPressure = new IndividualReading("RelPressure",jsonobj.RelPressure,abortimestamp,jsonobj.PressureSafe);
+                Clouds = new IndividualReading("Clouds",jsonobj.Clouds,rawtimestamp,jsonobj.CloudsSafe);
+                Temperature = new IndividualReading("Temperature",jsonobj.Temperature,rawtimestamp,"NotApplicable");
+                Wind = new IndividualReading("Wind",jsonobj.Wind,rawtimestamp,jsonobj.WindSafe);
+                Gust = new IndividualReading("Gust",jsonobj.Gust,rawtimestamp,"NotApplicable");
+                Rain = new IndividualReading("Rain",jsonobj.Rain,rawtimestamp,jsonobj.RainSafe);
+                LightMPSAS = new IndividualReading("LightMPSAS",jsonobj.LightMPSAS,rawtimestamp,jsonobj.LightSafe);
+                Humidity = new IndividualReading("Humidity",jsonobj.Humidity,rawtimestamp,jsonobj.HumiditySafe);
+                DewPoint = new IndividualReading("DewPoint",jsonobj.DewPoint,rawtimestamp,"NotApplicable");
+                RawIR = new IndividualReading("RawIR",jsonobj.RawIR,rawtimestamp,"NotApplicable");
+                AbsPressure = new IndividualReading("AbsPressure",jsonobj.AbsPressure,rawtimestamp,jsonobj.PressureSafe);
+                RelPressure = new IndividualReading("RelPressure",jsonobj.RelPressure,rawtimestamp,jsonobj.PressureSafe);
                 if(jsonobj.Switch!=null) Switch = (SwitchStatus)jsonobj.Switch;
                 else Console.WriteLine("invalid switch status format");
                 if(jsonobj.Safe!=null) Safe = (SafetyStatus)jsonobj.Safe;
                 else Console.WriteLine("invalid safety status format");
-                Battery = new IndividualReading("Battery",jsonobj.Battery,abortimestamp,"NotApplicable");
+                Battery = new IndividualReading("Battery",jsonobj.Battery,rawtimestamp,"NotApplicable");
                 GPS = GetGPSFormat(jsonobj);
                 Altitude = jsonobj.Altitude;
             }

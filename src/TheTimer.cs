@@ -83,9 +83,9 @@ namespace CloudWatcherDataDisplay
         {
             // lastUpdated is DateTime.MinValue until the first successful fetch. Example: 7.6 s
             // after it gives "Data is 8\nseconds old".
-            int DataAntiquitySTR = (int)Math.Round((DateTime.Now-lastUpdated).TotalSeconds);
+            int DataAntiquitySeconds = (int)Math.Round((DateTime.Now-lastUpdated).TotalSeconds);
 
-            DataAntiquity = "Data is " + DataAntiquitySTR.ToString() + "\nseconds old";
+            DataAntiquity = "Data is " + DataAntiquitySeconds.ToString() + "\nseconds old";
 
             // Only HTTP readings get the age text; file readings keep their own timestamp.
             if (mygetter is HTTPGetter)
