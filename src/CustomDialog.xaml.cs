@@ -76,11 +76,10 @@ namespace CloudWatcherDataDisplay
             {
                 try
                 {
-                    Window owner = this._owner;
                     // Example: an owner with Top 100 and Height 600, and a dialog 220 high, gives
                     // Top = 100 + (600 - 220) / 2 = 290.
-                    Top = (owner.Top + ((owner.Height - this.ActualHeight) / 2));
-                    Left = (owner.Left + ((owner.Width - this.ActualWidth) / 2));
+                    Top = (_owner.Top + ((_owner.Height - this.ActualHeight) / 2));
+                    Left = (_owner.Left + ((_owner.Width - this.ActualWidth) / 2));
                 }
                 catch { }
             }

@@ -52,12 +52,11 @@ namespace CloudWatcherDataDisplay
 
             try
             {
-                Window owner = this._owner;
                 // The width is fixed at 500, and the height follows the text through
                 // SizeToContent. Example: an owner with Left 200 and Width 1000 gives Left = 200 +
                 // (1000 - 500) / 2 = 450.
-                Top = (owner.Top + ((owner.Height - this.ActualHeight) / 2));
-                Left = (owner.Left + ((owner.Width - this.ActualWidth) / 2));
+                Top = (_owner.Top + ((_owner.Height - this.ActualHeight) / 2));
+                Left = (_owner.Left + ((_owner.Width - this.ActualWidth) / 2));
             }
             catch { }
 

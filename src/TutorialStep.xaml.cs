@@ -74,11 +74,9 @@ namespace CloudWatcherDataDisplay
         public void Place(System.Windows.Point location)
         {
             double oWidth=240;
-            double CustAnchorX = location.X - oWidth;
-            double CustAnchorY = location.Y;
 
-            this.Left = CustAnchorX;
-            this.Top = CustAnchorY;
+            this.Left = location.X - oWidth;
+            this.Top = location.Y;
             
         }
         public void Update(string stepText, System.Windows.Point location)

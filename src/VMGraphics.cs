@@ -172,7 +172,7 @@ namespace CloudWatcherDataDisplay
             _iscurrentdark = isdark;
             // The icon, measurement and alarm colours are the same in both themes, so only the
             // colours below depend on isdark.
-            IconColour = (new SolidColorBrush(Color.FromRgb(255, 255, 255)));
+            IconColour = new SolidColorBrush(Color.FromRgb(255, 255, 255));
             MeasurementColour = new SolidColorBrush(Color.FromRgb(138, 209, 229));
             AlarmColour = new SolidColorBrush(Color.FromRgb(136, 174, 181));
             if (isdark)
